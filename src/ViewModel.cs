@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.DB.Structure;
+using System.Windows.Controls;
+using System.Windows;
+
+using net.zaltatec.revit.anglevalidation.data;
+using net.zaltatec.revit.anglevalidation.gui;
+
+namespace net.zaltatec.revit.anglevalidation
+{
+    /// <summary>
+    /// Defines the bound view model for the dialog box.
+    /// </summary>
+    public partial class ViewModel
+    {
+        /// <summary>
+        /// Accepts different <code>ElementType</code> returning the associated angle.
+        /// </summary>
+        public static readonly Object[] PROCESSORS = new Object[]{
+            new AreaAngleProcessor(),
+            new LineBasedAngleProcessor(),
+        };
+
+        /// <summary>
+        /// Go over all elements of the active document and calculate the angle of the <code>ElementType</code> based on its <code>LocationCurve</code>. 
+        /// </summary>
+        /// <returns>List of the wrapped elements together with their angle.</returns>
+        public static List<ElementWrapper> GetElements(Document d) {
+            List<ElementWrapper> list = new List<ElementWrapper>();
+
+            // Elements are collected type by type in this order, so the list groups areas first,
+            // then walls, floors, stairs, roofs and ceilings.
+            Type[] types = new Type[]{typeof(Area), typeof(Wall), typeof(Floor), typeof(Stairs), typeof(RoofBase), typeof(Ceiling)};
+
+            // Note: Stair Run does not have LocationCurve
+            foreach (Type type in types)
+            {
+                FilteredElementCollector sampleLCurves = new FilteredElementCollector(d).OfClass(type);
+                foreach (Element e in sampleLCurves)
+                {
+                    // Every processor is asked. Each one that returns a wrapper adds an entry, and
+                    // an element that no processor accepts is left out of the list.
+                    foreach (Object processor in PROCESSORS)
+                    {
+                        ElementWrapper wrapper = ((AngleProcessor)processor).GetElementWrapper(e);
+                        if (wrapper != null)
+                        {
+                            list.Add(wrapper);
+                            continue;
+                        }
+                    }
+                }
+            }
+            // The list is empty when the document holds none of these types.
+            return list;
+        }
+
+    }
+}
