@@ -18,6 +18,48 @@ namespace net.zaltatec.revit.anglevalidation
     public partial class ViewModel
     {
         /// <summary>
+        /// The UI document of the command, used to select and show elements.
+        /// </summary>
+        public UIDocument uidocument;
+
+        private List<ElementWrapper> elements;
+        /// <summary>
+        /// The wrapped elements of the document, as <code>GetElements</code> lists them.
+        /// </summary>
+        public List<ElementWrapper> Elements
+        {
+            get { return elements; }
+        }
+
+        private List<ElementWrapper> references;
+        /// <summary>
+        /// The wrapped elements that were selected when the command started.
+        /// </summary>
+        public List<ElementWrapper> References
+        {
+            get { return references; }
+        }
+
+        public ViewModel(Document doc, UIDocument uidoc)
+        {
+            uidocument = uidoc;
+            elements = GetElements(doc);
+            references = new List<ElementWrapper>();
+            foreach (Element e in uidoc.Selection.Elements)
+            {
+                // A view picked in the project browser takes the angle of the first grid.
+                if (e is View)
+                {
+                    references.Add(new ElementWrapper(e, null, null));
+                }
+                else
+                {
+                    AddWrappers(e, references);
+                }
+            }
+        }
+
+        /// <summary>
         /// Accepts different <code>ElementType</code> returning the associated angle.
         /// </summary>
         public static readonly Object[] PROCESSORS = new Object[]{
@@ -42,21 +84,25 @@ namespace net.zaltatec.revit.anglevalidation
                 FilteredElementCollector sampleLCurves = new FilteredElementCollector(d).OfClass(type);
                 foreach (Element e in sampleLCurves)
                 {
-                    // Every processor is asked. Each one that returns a wrapper adds an entry, and
-                    // an element that no processor accepts is left out of the list.
-                    foreach (Object processor in PROCESSORS)
-                    {
-                        ElementWrapper wrapper = ((AngleProcessor)processor).GetElementWrapper(e);
-                        if (wrapper != null)
-                        {
-                            list.Add(wrapper);
-                            continue;
-                        }
-                    }
+                    AddWrappers(e, list);
                 }
             }
             // The list is empty when the document holds none of these types.
             return list;
+        }
+
+        private static void AddWrappers(Element e, List<ElementWrapper> list) {
+            // Every processor is asked. Each one that returns a wrapper adds an entry, and
+            // an element that no processor accepts is left out of the list.
+            foreach (Object processor in PROCESSORS)
+            {
+                ElementWrapper wrapper = ((AngleProcessor)processor).GetElementWrapper(e);
+                if (wrapper != null)
+                {
+                    list.Add(wrapper);
+                    continue;
+                }
+            }
         }
 
     }
