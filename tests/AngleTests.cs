@@ -61,4 +61,17 @@ public class AngleTests
         Assert.Equal(new Element[] { wall, view }, model.References.Select(w => w.Element));
         Assert.Equal(new double[] { 135, 90 }, model.References.Select(w => System.Math.Round(w.Angle, 6)));
     }
+
+    [Fact]
+    public void AlignsWithMatchesAnotherWrapperWithinPrecisionOnly()
+    {
+        var doc = new Document();
+        ElementWrapper wrapper = new ElementWrapper(new Wall(doc, "a"), P(0, 0), P(1, 0));
+        ElementWrapper close = new ElementWrapper(new Wall(doc, "b"), P(0, 0), P(1, 1e-9));
+        ElementWrapper apart = new ElementWrapper(new Wall(doc, "c"), P(0, 0), P(1, 1));
+
+        Assert.True(wrapper.AlignsWith(new[] { apart, close }));
+        Assert.False(wrapper.AlignsWith(new[] { wrapper, apart }));
+        Assert.False(wrapper.AlignsWith(new ElementWrapper[0]));
+    }
 }

@@ -33,7 +33,7 @@ namespace net.zaltatec.revit.anglevalidation.gui
         }
 
         private void CheckBox_Unchecked(object sender, RoutedEventArgs e) {
-            listViewElements.Items.Filter = new Predicate<object>(IsWithinBounds);
+            listViewElements.Items.Filter = null;
         }        
 
         private void listViewElements_MouseDoubleClick(object sender, MouseButtonEventArgs e) {
