@@ -75,8 +75,9 @@ namespace net.zaltatec.revit.anglevalidation
             List<ElementWrapper> list = new List<ElementWrapper>();
 
             // Elements are collected type by type in this order, so the list groups areas first,
-            // then walls, floors, stairs, roofs and ceilings.
-            Type[] types = new Type[]{typeof(Area), typeof(Wall), typeof(Floor), typeof(Stairs), typeof(RoofBase), typeof(Ceiling)};
+            // then walls, floors, stairs, roofs and ceilings. The class filter refuses Area, so
+            // spatial elements are collected and only areas get a wrapper from AreaAngleProcessor.
+            Type[] types = new Type[]{typeof(SpatialElement), typeof(Wall), typeof(Floor), typeof(Stairs), typeof(RoofBase), typeof(Ceiling)};
 
             // Note: Stair Run does not have LocationCurve
             foreach (Type type in types)

@@ -126,7 +126,12 @@ namespace Autodesk.Revit.DB
         public Curve Curve { get; }
     }
 
-    public class Area : Element
+    public class SpatialElement : Element
+    {
+        public SpatialElement(Document d, string name) : base(d, name) { }
+    }
+
+    public class Area : SpatialElement
     {
         private readonly IList<IList<BoundarySegment>> loops;
 
@@ -144,6 +149,12 @@ namespace Autodesk.Revit.DB
         /// <summary>Keeps the elements of the given class or of a class derived from it.</summary>
         public FilteredElementCollector OfClass(Type type)
         {
+            // As in Revit, Area is a class of the API only and not of the native model: the
+            // filter refuses it, and its base class SpatialElement is collected instead.
+            if (type == typeof(Area))
+            {
+                throw new ArgumentException("Input type (" + type.FullName + ") exists in the API but not in the native object model; try " + type.BaseType.FullName + " instead.");
+            }
             elements = elements.Where(type.IsInstanceOfType).ToList();
             return this;
         }
