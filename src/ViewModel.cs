@@ -82,8 +82,8 @@ namespace net.zaltatec.revit.anglevalidation
             // Note: Stair Run does not have LocationCurve
             foreach (Type type in types)
             {
-                FilteredElementCollector sampleLCurves = new FilteredElementCollector(d).OfClass(type);
-                foreach (Element e in sampleLCurves)
+                FilteredElementCollector collector = new FilteredElementCollector(d).OfClass(type);
+                foreach (Element e in collector)
                 {
                     AddWrappers(e, list);
                 }

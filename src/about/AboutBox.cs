@@ -398,10 +398,10 @@ namespace net.zaltatec.revit.anglevalidation.about
             {
                 // Only the first attribute of type T is read. The property named propertyName,
                 // such as Title on AssemblyTitleAttribute, is fetched by reflection.
-                T titleAttribute = (T)customAttributes[0];
-                var titleProperty = titleAttribute.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
-                if (titleProperty != null)
-                    value = titleProperty.GetValue(customAttributes[0], null) as string;
+                T attribute = (T)customAttributes[0];
+                var property = attribute.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
+                if (property != null)
+                    value = property.GetValue(customAttributes[0], null) as string;
 
             }
 

@@ -67,9 +67,9 @@ namespace net.zaltatec.revit.anglevalidation.data
             // the document. First throws if the document has no grid.
             if (e is View)
             {
-                FilteredElementCollector column = new FilteredElementCollector(e.Document);
-                column.OfClass(typeof(Grid));
-                Grid g = (Grid)column.First();
+                FilteredElementCollector collector = new FilteredElementCollector(e.Document);
+                collector.OfClass(typeof(Grid));
+                Grid g = (Grid)collector.First();
                 angle = Util.CalculateAngle(g.Curve.GetEndPoint(0), g.Curve.GetEndPoint(1));
             }
             else
