@@ -16,10 +16,10 @@ namespace net.zaltatec.revit.anglevalidation.gui
     public partial class MainWindow : Window
     {
         private void CheckBox_Checked(object sender, RoutedEventArgs e) {
-            listViewElements.Items.Filter = new Predicate<object>(IsWithinBounds);
+            listViewElements.Items.Filter = new Predicate<object>(IsNotAligned);
         }
 
-        private void button1_Click(object sender, RoutedEventArgs e) {
+        private void buttonClose_Click(object sender, RoutedEventArgs e) {
             Close();
         }
 
@@ -27,9 +27,9 @@ namespace net.zaltatec.revit.anglevalidation.gui
         /// An item stays visible only when its angle matches no reference angle within
         /// Util.PRECISION. With no references, every item is shown.
         /// </summary>
-        private bool IsWithinBounds(Object e) {
+        private bool IsNotAligned(Object e) {
             ElementWrapper ew = e as ElementWrapper;
-            return !ew.AlignsWith(listView1.Items);
+            return !ew.AlignsWith(listViewReferences.Items);
         }
 
         private void CheckBox_Unchecked(object sender, RoutedEventArgs e) {
