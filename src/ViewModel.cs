@@ -62,7 +62,7 @@ namespace net.zaltatec.revit.anglevalidation
         /// <summary>
         /// Accepts different <code>ElementType</code> returning the associated angle.
         /// </summary>
-        public static readonly Object[] PROCESSORS = new Object[]{
+        public static readonly AngleProcessor[] PROCESSORS = new AngleProcessor[]{
             new AreaAngleProcessor(),
             new LineBasedAngleProcessor(),
         };
@@ -95,13 +95,12 @@ namespace net.zaltatec.revit.anglevalidation
         private static void AddWrappers(Element e, List<ElementWrapper> list) {
             // Every processor is asked. Each one that returns a wrapper adds an entry, and
             // an element that no processor accepts is left out of the list.
-            foreach (Object processor in PROCESSORS)
+            foreach (AngleProcessor processor in PROCESSORS)
             {
-                ElementWrapper wrapper = ((AngleProcessor)processor).GetElementWrapper(e);
+                ElementWrapper wrapper = processor.GetElementWrapper(e);
                 if (wrapper != null)
                 {
                     list.Add(wrapper);
-                    continue;
                 }
             }
         }

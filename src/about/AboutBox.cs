@@ -398,10 +398,10 @@ namespace net.zaltatec.revit.anglevalidation.about
             {
                 // Only the first attribute of type T is read. The property named propertyName,
                 // such as Title on AssemblyTitleAttribute, is fetched by reflection.
-                T attribute = (T)customAttributes[0];
+                var attribute = customAttributes[0];
                 var property = attribute.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
                 if (property != null)
-                    value = property.GetValue(customAttributes[0], null) as string;
+                    value = property.GetValue(attribute, null) as string;
 
             }
 

@@ -29,7 +29,7 @@ namespace net.zaltatec.revit.anglevalidation.data
                             // The first straight segment decides the angle, and arcs are skipped.
                             // Passing the origin and the unit direction makes CalculateAngle
                             // measure that direction.
-                            XYZ dir = (((Line)bs.Curve).Direction).Normalize();
+                            XYZ dir = ((Line)bs.Curve).Direction.Normalize();
                             return new ElementWrapper(e, new XYZ(0, 0, 0), dir);
                         }
                     }

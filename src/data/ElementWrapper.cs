@@ -40,7 +40,7 @@ namespace net.zaltatec.revit.anglevalidation.data
         /// <summary>
         /// Test if the element of this wrapper aligns with any element stored inside the other wrapper.
         /// </summary>
-        public bool AlignsWith(global::System.Collections.IEnumerable other)
+        public bool AlignsWith(System.Collections.IEnumerable other)
         {
             // Every item must be an ElementWrapper, because the foreach cast throws on anything
             // else.

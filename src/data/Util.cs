@@ -27,7 +27,7 @@ namespace net.zaltatec.revit.anglevalidation.data
             UV start = new UV(a.X, a.Y);
             UV end = new UV(b.X, b.Y);
 
-            UV ab = (end.Subtract(start)).Normalize();
+            UV ab = end.Subtract(start).Normalize();
             double angle = ab.AngleTo(i) * (180 / Math.PI);
             // The angle is folded into 0–180 so opposite directions agree: 200 becomes 20, 180
             // becomes 0, and 360 within PRECISION becomes 0.
@@ -48,7 +48,7 @@ namespace net.zaltatec.revit.anglevalidation.data
         /// </summary>
         public static bool AlmostEquals(double double1, double double2)
         {
-            return Math.Abs(double1 - double2) <= Util.PRECISION;
+            return Math.Abs(double1 - double2) <= PRECISION;
         }
     }
 }
